@@ -100,7 +100,8 @@ namespace UnityEngine
         public static void Load(int scene) => pendingScene = scene;
 
         // Runs one frame of the given seconds: Awake, then Start, then Update on active objects,
-        // then the coroutines that are due; a scene asked for loads at the end of the frame.
+        // then the coroutines that are due. A scene asked for loads at the end of the frame, or, when
+        // asked for between frames, before this one.
         public static void Frame(float seconds)
         {
             Finish();
