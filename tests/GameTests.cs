@@ -28,6 +28,9 @@ public class GameTests
         return output.ToString();
     }
 
+    // Clears both waves of a mission 1 level and waits for the win dialog.
+    const string WinMission1 = "wait 4.1;shoot Terrorist1;shoot Terrorist2;wait 4.1;shoot Terrorist3;shoot Terrorist4;wait 3.1";
+
     static string Scene => Engine.Scenes[Engine.ActiveScene].name;
 
     [Fact]
@@ -136,7 +139,7 @@ public class GameTests
         Assert.Contains("TimerText \"1: 40\"", Then("show"));
         Then("click Pause;click PauseMainMenu;wait 0.1");
         Assert.Equal(("GunSelection", 1f), (Scene, Time.timeScale));
-        Play(4, "wait 4.1;shoot Terrorist1;shoot Terrorist2;wait 4.1;shoot Terrorist3;shoot Terrorist4;wait 3.1;click Next;wait 0.1");
+        Play(4, WinMission1 + ";click Next;wait 0.1");
         Assert.Equal("LevelSelection", Scene);
     }
 
@@ -185,7 +188,7 @@ public class GameTests
     [Fact]
     public void ClearingTheHighestLevelUnlocksTheNextAndTheLastHidesItsNotice()
     {
-        const string win = "wait 4.1;shoot Terrorist1;shoot Terrorist2;wait 4.1;shoot Terrorist3;shoot Terrorist4;wait 3.1;show";
+        const string win = WinMission1 + ";show";
         Assert.Contains("NewLevelUnlocked", Play(4, win, ("currentLevel", 0), ("levels", 3)));
         Assert.Equal(3, PlayerPrefs.GetInt("levels"));
         Assert.DoesNotContain("NewLevelUnlocked", Play(5, win.Replace("3.1", "4.1;shoot Terrorist5;shoot Terrorist6;wait 3.1"), ("currentLevel", 19), ("levels", 20)));
