@@ -187,7 +187,7 @@ public class GameManager : MonoBehaviour
         // so nothing changes.
         if (PlayerPrefs.GetInt("levels",1) <= PlayerPrefs.GetInt("currentLevel") + 1)
         {
-            PlayerPrefs.SetInt("levels", PlayerPrefs.GetInt("levels") + 1);
+            PlayerPrefs.SetInt("levels", PlayerPrefs.GetInt("levels", 1) + 1);
         }
         if (PlayerPrefs.GetInt("levels") >= 19)
         {

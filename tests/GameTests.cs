@@ -191,6 +191,8 @@ public class GameTests
         const string win = WinMission1 + ";show";
         Assert.Contains("NewLevelUnlocked", Play(4, win, ("currentLevel", 0), ("levels", 3)));
         Assert.Equal(3, PlayerPrefs.GetInt("levels"));
+        Play(4, WinMission1, ("currentLevel", 0));
+        Assert.Equal(2, PlayerPrefs.GetInt("levels"));
         Assert.DoesNotContain("NewLevelUnlocked", Play(5, win.Replace("3.1", "4.1;shoot Terrorist5;shoot Terrorist6;wait 3.1"), ("currentLevel", 19), ("levels", 20)));
         Assert.Equal(21, PlayerPrefs.GetInt("levels"));
     }
