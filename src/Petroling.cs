@@ -74,8 +74,12 @@ public class Petroling : MonoBehaviour
     {
         navagent.destination = destination.position;
         navagent.speed = moveSpeed;
-        // Turns toward the agent's desired velocity a bit at a time instead of snapping.
-        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(navagent.desiredVelocity), Time.deltaTime * 2f);
+        // Turns toward the agent's desired velocity a bit at a time instead of snapping. With no
+        // desired velocity there is no direction to turn to, so the enemy keeps its heading.
+        if (navagent.desiredVelocity.magnitude > 0)
+        {
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(navagent.desiredVelocity), Time.deltaTime * 2f);
+        }
     }
 
     void PickNExtPoint()

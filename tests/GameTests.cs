@@ -173,6 +173,11 @@ public class GameTests
             }
         }
         Assert.Equal("1231", reached);
+        // A patrolling enemy with no speed has no direction to turn to and keeps its heading.
+        string heading = terrorist.rotation.ToString();
+        terrorist.GetComponent<Petroling>().moveSpeed = 0;
+        Then("wait 1");
+        Assert.Equal(heading, terrorist.rotation.ToString());
     }
 
     [Fact]
