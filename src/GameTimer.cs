@@ -8,11 +8,11 @@ public class GameTimer : MonoBehaviour
     private float start_time;
     private float pause_time;
     private float pause_offset;
-    private bool paused_time;
+    private bool timer_paused;
     private float current_time;
-    bool start_timer;
+    bool timer_started;
     GameObject timer_text;
-    private int temp;
+    private int remaining_time;
     private void Awake()
     {
         timer_text = GameObject.Find("TimerText");
@@ -25,20 +25,20 @@ public class GameTimer : MonoBehaviour
         pause_offset = 0;
         current_time = 0;
         start_time = 0;
-        temp = 0;
-        start_timer = false;
-        paused_time = false;
+        remaining_time = 0;
+        timer_started = false;
+        timer_paused = false;
     }
 
     void Update()
     {
-        if (!Constants.isgameover && !Constants.Isgamepaused && start_timer)
+        if (!Constants.isgameover && !Constants.Isgamepaused && timer_started)
         {
             // Shows minutes and seconds, without zero padding. For example, 70 remaining shows "1:
             // 10".
-            timer_text.GetComponent<Text>().text = (temp/60).ToString() + ": " + (temp%60).ToString();
-            // Worked example: with start_time 100 and 30 s elapsed, temp is 100 - 30 = 70.
-            temp = GameManager.timerPerlevel[GameManager.Instance.currentLevel] - (int)current_time;
+            timer_text.GetComponent<Text>().text = (remaining_time/60).ToString() + ": " + (remaining_time%60).ToString();
+            // For example, with start_time 100 and 30 s elapsed, remaining_time is 100 - 30 = 70.
+            remaining_time = GameManager.timerPerlevel[GameManager.Instance.currentLevel] - (int)current_time;
             PlayerPrefs.SetInt("MinutesAndSeconds", (int)current_time);
             if (TimerCompleted())
             {
@@ -56,7 +56,7 @@ public class GameTimer : MonoBehaviour
     public void Start_timer()
     {
        
-        start_timer = true;
+        timer_started = true;
         // offset_time is the level time at which the countdown ends. For example, starting at 0.5
         // s with 100 s gives 100.5.
         offset_time = start_time + Time.timeSinceLevelLoad;
@@ -65,21 +65,21 @@ public class GameTimer : MonoBehaviour
     public void Pause_time()
     {
       
-        paused_time = true;
+        timer_paused = true;
         pause_offset = Time.timeSinceLevelLoad;
     }
 
     public void Resume_time()
     {
        
-        paused_time = false;
+        timer_paused = false;
         // Adds up the total paused time, which is taken off elapsed time in TimerCompleted.
         pause_time += Time.timeSinceLevelLoad - pause_offset;
     }
 
     public bool TimerCompleted()
     {
-        if (paused_time == false && start_timer)
+        if (timer_paused == false && timer_started)
         {
             if (offset_time > Time.timeSinceLevelLoad - pause_time)
             {
