@@ -13,8 +13,8 @@ public class LevelSelectionScript : MonoBehaviour
     public Text levelTarget, score;
     public Sprite lockedImage;
     private int[] enemyPerLevel;
-    private int temp;
-    bool move;
+    private int selectedLevel;
+    bool rightPanalShown;
     void Start()
     {
         // A missing key reads as 0 on first run. It becomes 1 so level 0 can be played.
@@ -27,7 +27,7 @@ public class LevelSelectionScript : MonoBehaviour
         // Target kills per level index, used only in the text. 20 entries match the 20 level
         // buttons.
         enemyPerLevel = new[] { 2, 3, 4, 5, 6, 6, 6, 8, 8, 10, 10,10,14,14,12,10,10,14,14,12};
-        levelTarget.text = "Kill " + enemyPerLevel[temp] + " terrorists and clear the area";
+        levelTarget.text = "Kill " + enemyPerLevel[selectedLevel] + " terrorists and clear the area";
         SetLock();
     }
 
@@ -35,7 +35,7 @@ public class LevelSelectionScript : MonoBehaviour
     {
         GetComponent<AudioSource>().PlayOneShot(Click);
         levelTarget.text = "Kill " + enemyPerLevel[t] + " terrorists and clear the area";
-        temp = t;
+        selectedLevel = t;
     }
 
     public void Back()
@@ -57,12 +57,12 @@ public class LevelSelectionScript : MonoBehaviour
     }
 
     /// <summary>
-    /// move records which panel is on screen. Both arrows swap the two panels, sliding one to x
-    /// 1280 and the other to 0.
+    /// rightPanalShown records which panel is on screen. Both arrows swap the two panels, sliding
+    /// one to x 1280 and the other to 0.
     /// </summary>
     public void Left_click()
     {
-        if (move == false)
+        if (rightPanalShown == false)
         {
             LeanTween.move(leftPanal.GetComponent<RectTransform>(), new Vector3(1280, 0, 0), .5f);
             LeanTween.move(rightPanal.GetComponent<RectTransform>(), new Vector3(0, 0, 0), .5f);
@@ -72,12 +72,12 @@ public class LevelSelectionScript : MonoBehaviour
             LeanTween.move(rightPanal.GetComponent<RectTransform>(), new Vector3(1280, 0, 0), .5f);
             LeanTween.move(leftPanal.GetComponent<RectTransform>(), new Vector3(0, 0, 0), .5f);
         }
-        move = !move;
+        rightPanalShown = !rightPanalShown;
     }
 
     public void Right_click()
     {
-        if (move == true)
+        if (rightPanalShown == true)
         {
             LeanTween.move(rightPanal.GetComponent<RectTransform>(), new Vector3(1280, 0, 0), .5f);
             LeanTween.move(leftPanal.GetComponent<RectTransform>(), new Vector3(0, 0, 0), .5f);
@@ -87,7 +87,7 @@ public class LevelSelectionScript : MonoBehaviour
             LeanTween.move(leftPanal.GetComponent<RectTransform>(), new Vector3(1280, 0, 0), .5f);
             LeanTween.move(rightPanal.GetComponent<RectTransform>(), new Vector3(0, 0, 0), .5f);
         }
-        move = !move;
+        rightPanalShown = !rightPanalShown;
     }
     public void Play()
     {
@@ -95,11 +95,11 @@ public class LevelSelectionScript : MonoBehaviour
         adstest.Instance.ShowAdmobInterstitial();
         adstest.Instance.HideBannerAd();
         // Locked levels ignore Play. Levels above index 5 use scene 5, the rest use scene 4.
-        if(temp < unlocklevel)
+        if(selectedLevel < unlocklevel)
         {
-            PlayerPrefs.SetInt("currentLevel", temp);
+            PlayerPrefs.SetInt("currentLevel", selectedLevel);
             Loading.SetActive(true);
-            if (temp>5)
+            if (selectedLevel>5)
             {
                 SceneManager.LoadScene(5);
             }
