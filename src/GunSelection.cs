@@ -25,13 +25,11 @@ public class GunSelection : MonoBehaviour
     private int Totalscore;
     private int[] gunPoints;
     private float[,] carspecs;
-    private int temp;
     public Canvas canvas;
 
 
     void Start()
     {
-        temp = 0;
         Time.timeScale = 1;
         Totalscore = PlayerPrefs.GetInt("TotalReward");
         // Gun prices by index. Gun 0 is free and is marked owned below.
@@ -41,8 +39,8 @@ public class GunSelection : MonoBehaviour
         carspecs = new float[4, 3] { { 0.6f, 0.7f, 0.5f }, { 0.7f, 0.8f, 0.7f }, { 0.9f, 0.95f, 0.75f }, { 0.95f, 0.99f, 0.95f } };
         IscurrentGunLocked = false;
         Currentindex = 0;
-        // temp is 0, so gun 0 is always owned. A "Car"+index value of 1 means that gun is owned.
-        PlayerPrefs.SetInt("Car" +temp, 1);
+        // Gun 0 is always owned. A "Car"+index value of 1 means that gun is owned.
+        PlayerPrefs.SetInt("Car0", 1);
         AnimateGun(Currentindex);
         canvas = FindObjectOfType<Canvas>();
     }
