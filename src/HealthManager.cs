@@ -20,7 +20,7 @@ public class HealthManager : MonoBehaviour {
         {
                 for (var i = 0; i < boxPositions.Length; i++)
                 {
-                    GameObject healthBox = Instantiate(healthAid, boxPositions[i].transform.position, boxPositions[i].rotation) as GameObject;
+                    GameObject healthBox = Instantiate(healthAid, boxPositions[i].transform.position, boxPositions[i].rotation);
                     healthBox.GetComponent<HealthPickup>().Set_Refrence(this);
                     boxplaced++;
                 }
