@@ -12,7 +12,7 @@ public class Petroling : MonoBehaviour
     /// of walk.
     /// </summary>
     public float moveSpeed, pickNextDestdist    = 2.5f;
-    private float pickDistanceThresHold;
+    private float distanceToWaypoint;
     private int currentPoint;
     NavMeshAgent navagent;
     Animation animation;
@@ -47,11 +47,11 @@ public class Petroling : MonoBehaviour
             {
                 MoveToDestination(currWaypoint);
                 PlayAnimations(moveSpeed);
-                pickDistanceThresHold =  Vector3.Distance(transform.position, currWaypoint.position);
+                distanceToWaypoint =  Vector3.Distance(transform.position, currWaypoint.position);
 
-                if (pickNextDestdist > pickDistanceThresHold)
+                if (pickNextDestdist > distanceToWaypoint)
                 {
-                    PickNExtPoint();
+                    PickNextPoint();
                 }                 
             }
             yield return new WaitForSeconds(.18f);
@@ -82,7 +82,7 @@ public class Petroling : MonoBehaviour
         }
     }
 
-    void PickNExtPoint()
+    void PickNextPoint()
     {
         // Loops back to waypoint 0 after the last one.
         currentPoint = (currentPoint == petrolpoints.Length - 1) ? 0 : currentPoint + 1;
