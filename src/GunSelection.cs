@@ -99,10 +99,10 @@ public class GunSelection : MonoBehaviour
         // 250 buys the 200 gun and leaves 50.
         if (Totalscore > gunPoints[current])
         {
-            PlayerPrefs.SetInt("TotalReward", (PlayerPrefs.GetInt("TotalReward") - gunPoints[current]));
+            PlayerPrefs.SetInt("TotalReward", PlayerPrefs.GetInt("TotalReward") - gunPoints[current]);
             Totalscore = PlayerPrefs.GetInt("TotalReward");
             PlayerPrefs.SetInt("Car" + current, 1);
-            PlayerPrefs.SetInt("EquipGuns" + (current), 1);
+            PlayerPrefs.SetInt("EquipGuns" + current, 1);
         }
     }
 
